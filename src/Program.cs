@@ -72,9 +72,8 @@ namespace FPUpdater
                 string[] fs = Directory.GetFiles(getPath() + "Updater");
                 foreach(string f in fs)
                 {
-                    // File.Copy without overwrite throws if the same name already exists in
-                    // Persistent.
-                    File.Copy(f, getPath() + "Persistent/" + Path.GetFileName(f));
+                    // A file of the same name already in Persistent is replaced.
+                    File.Copy(f, getPath() + "Persistent/" + Path.GetFileName(f), true);
                     File.Delete(f);
                 }
                 Directory.Delete(getPath() + "Updater", true);
@@ -130,6 +129,11 @@ namespace FPUpdater
                 // No feature list is passed, so only the base package files are fetched, and they
                 // install into the working directory.
                 downloadFiles(null, new List<bool>(), ".", null, null, true);
+                // downloadFiles reports its own failure and then leaves its temp folder behind.
+                if (Directory.Exists(getPath() + "temp/" + Profile.getRepoName()))
+                {
+                    return 1;
+                }
                 Console.WriteLine("Finished!");
                 return 0;
             }
@@ -434,16 +438,14 @@ namespace FPUpdater
                     }
 
                 }
-                if (File.Exists(Path.GetDirectoryName(Application.ExecutablePath) + "/" + Profile.getRepoName() + "_info.json"))
-                {
-                    File.Delete(Path.GetDirectoryName(Application.ExecutablePath) + "/" + Profile.getRepoName() + "_info.json");
-                }
-                // The info file is replaced only after all downloads, so isLatest reports latest
-                // only for a completed pack.
-                File.Move(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_pack.json", Path.GetDirectoryName(Application.ExecutablePath) + "/" + Profile.getRepoName() + "_info.json");
                 // Unattended runs install into the working directory instead of the profile's
                 // install folder.
                 string outDir = !auto ? Profile.getInstallDir() : ".";
+                // MoveDirectory below would create a missing install folder; it must exist already.
+                if (!Directory.Exists(outDir))
+                {
+                    throw new DirectoryNotFoundException("Install folder not found: " + outDir);
+                }
                 for (int s = 0; s < subpacks.Count; s++)
                 {
                     requireInside(outDir, subpacks[s]);
@@ -453,8 +455,16 @@ namespace FPUpdater
                         // disappear from the install.
                         Directory.Delete(outDir + "/" + subpacks[s], true);
                     }
-                    Directory.Move(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/" + subpacks[s], outDir + "/" + subpacks[s]);
+                    // Unlike Directory.Move, this also moves across volumes, by copying.
+                    Microsoft.VisualBasic.FileIO.FileSystem.MoveDirectory(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/" + subpacks[s], outDir + "/" + subpacks[s]);
                 }
+                if (File.Exists(Path.GetDirectoryName(Application.ExecutablePath) + "/" + Profile.getRepoName() + "_info.json"))
+                {
+                    File.Delete(Path.GetDirectoryName(Application.ExecutablePath) + "/" + Profile.getRepoName() + "_info.json");
+                }
+                // The info file is replaced only after all downloads and moves, so isLatest reports
+                // latest only for a completed pack.
+                File.Move(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_pack.json", Path.GetDirectoryName(Application.ExecutablePath) + "/" + Profile.getRepoName() + "_info.json");
                 Directory.Delete(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName(), true);
 
                 // The shared temp folder is removed only when no other profile's download is left

@@ -31,17 +31,26 @@ namespace FPUpdater.Tests
         public void UpdateInstallsTickedFeaturesIntoChosenFolderOnce()
         {
             writeSettings(experimental);
+            // An install folder on another volume than the exe's (tmpfs), with a target to replace.
+            string install = "/dev/shm/FPUpdater.Tests";
+            if (Directory.Exists(install))
+            {
+                Directory.Delete(install, true);
+            }
+            Directory.CreateDirectory(install + "/mods");
+            File.WriteAllText(install + "/mods/old.txt", "old");
             window(form =>
             {
                 // What the folder button does with the folder picked in its dialog.
-                Profile.SetInstallDir(work);
+                Profile.SetInstallDir(install);
                 control<CheckedListBox>(form, "checkedListBox1").SetItemChecked(1, true);
                 update(form);
 
-                Assert.True(File.Exists(work + "/mods/extra/helper.txt"));
-                Assert.True(File.Exists(work + "/config/options.txt"));
-                Assert.True(File.Exists(work + "/shaderpacks/shader.txt"));
-                Assert.True(File.Exists(work + "/resourcepacks/music.txt"));
+                Assert.True(File.Exists(install + "/mods/extra/helper.txt"));
+                Assert.False(File.Exists(install + "/mods/old.txt"));
+                Assert.True(File.Exists(install + "/config/options.txt"));
+                Assert.True(File.Exists(install + "/shaderpacks/shader.txt"));
+                Assert.True(File.Exists(install + "/resourcepacks/music.txt"));
                 Assert.True(File.Exists(exe + "finalpack_info.json"));
                 Assert.Equal("Shaders:true\nMusic:true\n", File.ReadAllText(exe + "Persistent/finalpack_features.txt"));
                 Assert.Equal("Version 1.7 - Up to date", control<Label>(form, "label2").Text);
@@ -51,7 +60,7 @@ namespace FPUpdater.Tests
                 update(form);
                 Assert.False(File.Exists(exe + "error.txt"));
             });
-            Assert.Equal(work, File.ReadAllText(exe + "Persistent/finalpack_path.txt"));
+            Assert.Equal(install, File.ReadAllText(exe + "Persistent/finalpack_path.txt"));
         }
 
         [Fact]
@@ -61,31 +70,14 @@ namespace FPUpdater.Tests
             File.WriteAllText(exe + "Persistent/finalpack_path.txt", work);
             Directory.CreateDirectory(work + "/mods");
             File.WriteAllText(work + "/mods/old.txt", "old");
-            bool message = false;
             window(form =>
             {
-                Timer timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form open in Application.OpenForms)
-                    {
-                        if (open != form)
-                        {
-                            message = true;
-                            open.Close();
-                            return;
-                        }
-                    }
-                };
-                timer.Start();
                 // The host goes away in the middle of the update.
                 File.Delete(host + "finalpack/shaderpacks/shader.txt");
-                update(form);
-                timer.Dispose();
+                Assert.True(update(form));
                 Assert.Equal("Version 1.7 - Update available", control<Label>(form, "label2").Text);
             });
 
-            Assert.True(message);
             Assert.True(File.Exists(exe + "error.txt"));
             Assert.Equal(new[] { work + "/mods/old.txt" }, Directory.GetFiles(work, "*", SearchOption.AllDirectories));
             Assert.False(File.Exists(exe + "finalpack_info.json"));

@@ -14,6 +14,8 @@ namespace FPUpdater.Tests
             Directory.CreateDirectory(exe + "temp/finalpack");
             Directory.CreateDirectory(exe + "Updater");
             File.WriteAllText(exe + "Updater/old.txt", "kept");
+            Directory.CreateDirectory(exe + "Persistent");
+            File.WriteAllText(exe + "Persistent/old.txt", "replaced");
             File.WriteAllText(exe + "finalpack_info.json", "{\"version_\": 1.0}");
 
             Assert.Equal(0, main("-auto"));
@@ -44,6 +46,11 @@ namespace FPUpdater.Tests
         [Fact]
         public void AutoInstallsBasePackageOnceIntoWorkingFolder()
         {
+            // A target that can't be placed fails the run, and the next run fetches the pack again.
+            File.WriteAllText(work + "/config", "");
+            main("-auto");
+            File.Delete(work + "/config");
+
             StringWriter output = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(output);

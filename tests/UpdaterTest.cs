@@ -110,10 +110,26 @@ namespace FPUpdater.Tests
         }
 
         /// <summary>
-        /// Presses the update button and runs the window until the update has finished.
+        /// Presses the update button and runs the window until the update has finished, closing
+        /// any message box it shows. Returns whether one was shown.
         /// </summary>
-        protected static void update(Form1 form)
+        protected static bool update(Form1 form)
         {
+            bool message = false;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open != form)
+                    {
+                        message = true;
+                        open.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
             Button button = control<Button>(form, "button1");
             button.PerformClick();
             DateTime end = DateTime.Now.AddSeconds(30);
@@ -122,7 +138,9 @@ namespace FPUpdater.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+            timer.Dispose();
             Assert.True(button.Enabled, "update did not finish");
+            return message;
         }
 
         protected void writeSettings(string json)
