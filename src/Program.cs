@@ -345,8 +345,8 @@ namespace FPUpdater
                     Directory.CreateDirectory(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName());
                 }
                 
-                string path = Downloader.getURL();
-                Downloader.Download(path + "package.json", Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_pack.json");
+                string url = Downloader.getURL();
+                Downloader.Download(url + "package.json", Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_pack.json");
 
                 Package package = JsonConvert.DeserializeObject<Package>(File.ReadAllText(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_pack.json"));
                 List<string> subpacks = new List<string>();
@@ -374,7 +374,7 @@ namespace FPUpdater
                 {
                     // Each subpack descriptor gets its own index-numbered file so they don't
                     // overwrite each other.
-                    Downloader.Download(path + package.files[i], Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_subpack_" + i + ".json");
+                    Downloader.Download(url + package.files[i], Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_subpack_" + i + ".json");
 
                     
                     Package subpack = JsonConvert.DeserializeObject<Package>(File.ReadAllText(Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/fp_subpack_" + i + ".json"));
@@ -403,18 +403,18 @@ namespace FPUpdater
                                 form.label1.Text = subpack.files[s];
                             });
                         }
-                        string paths = Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/" + subpack.target + "/";
-                        requireInside(paths, subpack.files[s]);
-                        paths += subpack.files[s];
-                        paths = Path.GetDirectoryName(paths);
+                        string dir = Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/" + subpack.target + "/";
+                        requireInside(dir, subpack.files[s]);
+                        dir += subpack.files[s];
+                        dir = Path.GetDirectoryName(dir);
 
-                        if (!Directory.Exists(paths))
+                        if (!Directory.Exists(dir))
                         {
-                            Directory.CreateDirectory(paths);
+                            Directory.CreateDirectory(dir);
                         }
                         // With override_ set the remote file comes from the target's overrides
                         // folder, but it is stored at the same local path.
-                        Downloader.Download(path + subpack.target + "/" + (subpack.override_ ? "overrides/" : "") + subpack.files[s], Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/" + subpack.target + "/" + subpack.files[s]);
+                        Downloader.Download(url + subpack.target + "/" + (subpack.override_ ? "overrides/" : "") + subpack.files[s], Path.GetDirectoryName(Application.ExecutablePath) + "/temp/" + Profile.getRepoName() + "/" + subpack.target + "/" + subpack.files[s]);
 
                         if (bar != null)
                         {
