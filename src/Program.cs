@@ -422,8 +422,8 @@ namespace FPUpdater
                             {
                                 // Progress is per subpack: for 4 files it shows 0, 25, 50 and 75,
                                 // then restarts at 0 for the next subpack.
-                                bar.Value = (int)(((float)s / ((float)(subpack.files.Length))) * 100);
-                                Console.WriteLine(((float)s / ((float)(subpack.files.Length))) * 100);
+                                bar.Value = (int)((float)s / subpack.files.Length * 100);
+                                Console.WriteLine((float)s / subpack.files.Length * 100);
                                 bar.Update();
                             });
                         }
