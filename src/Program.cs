@@ -247,7 +247,7 @@ namespace FPUpdater
         {
             List<bool> parsed = new List<bool>();
             string str = File.ReadAllText(Path.GetDirectoryName(Application.ExecutablePath) + "/Persistent/" + Profile.getRepoName() + "_features.txt");
-            Dictionary<string, bool> realparse = new Dictionary<string, bool>();
+            Dictionary<string, bool> saved = new Dictionary<string, bool>();
             using (StringReader reader = new StringReader(str))
             {
                 string line;
@@ -255,7 +255,7 @@ namespace FPUpdater
                 {
                     string[] parse = line.Split(':');
                     // A duplicate name or a line without ':' throws here.
-                    realparse.Add(parse[0], parse[1] == "true");
+                    saved.Add(parse[0], parse[1] == "true");
                     Console.WriteLine(parse[0] + "," + parse[1]);
                 }
             }
@@ -263,9 +263,9 @@ namespace FPUpdater
             // file fall back to default_.
             for(int i = 0; i < options.Count; i++)
             {
-                if (realparse.ContainsKey(options[i].name))
+                if (saved.ContainsKey(options[i].name))
                 {
-                    parsed.Add(realparse[options[i].name]);
+                    parsed.Add(saved[options[i].name]);
                 } else
                 {
                     parsed.Add(options[i].default_);
