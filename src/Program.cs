@@ -332,7 +332,7 @@ namespace FPUpdater
         /// Downloads everything into temp/&lt;repo&gt; first and only moves it into place after
         /// every file succeeded, so a failure leaves the install untouched.
         /// </summary>
-        public static void downloadFiles(List<Feature> optionNames, List<bool> options, string outPath, ProgressBar bar = null, Form1 form = null, bool auto = false)
+        public static void downloadFiles(List<Feature> features, List<bool> options, string outPath, ProgressBar bar = null, Form1 form = null, bool auto = false)
         {
             try
             {
@@ -352,16 +352,16 @@ namespace FPUpdater
                 List<string> subpacks = new List<string>();
 
                 // Packages of each selected feature are appended to the base file list; options
-                // shorter than optionNames leaves the extra features off.
-                for(int i = 0; optionNames != null && i < optionNames.Count; i++)
+                // shorter than features leaves the extra features off.
+                for(int i = 0; features != null && i < features.Count; i++)
                 {
-                    Console.WriteLine(optionNames[i].name);
+                    Console.WriteLine(features[i].name);
                     if(i < options.Count && options[i])
                     {
                         List<string> files = package.files.ToList();
-                        for(int x = 0; x < optionNames[i].packages.Length; x++)
+                        for(int x = 0; x < features[i].packages.Length; x++)
                         {
-                            files.Add(optionNames[i].packages[x]);
+                            files.Add(features[i].packages[x]);
                         }
                         package.files = files.ToArray();
                     }
